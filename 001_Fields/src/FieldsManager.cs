@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.IO;
 using System.Xml.Schema;
@@ -9,7 +10,7 @@ namespace Fields
 {
     public static class FieldsManager
     {
-         private const string PLUGIN_DIR = @"\plugins";
+         private const string PLUGIN_DIR = "plugins";
          private static List<Type> _fieldTypes;
          private static Dictionary<Type, List<MethodInfo>> constraints = null;
          private static Dictionary<Type, List<MethodInfo>> predicates = null;
@@ -32,12 +33,11 @@ namespace Fields
          public static void loadTypes()
          {
              _fieldTypes = new List<Type>();
+             constraints = new Dictionary<Type, List<MethodInfo>>();
              predicates = new Dictionary<Type, List<MethodInfo>>();
              operations = new Dictionary<Type, List<MethodInfo>>();
 
-             // A rooted path with no drive resolves to the plugins folder at the root of the
-             // current drive, not the application folder.
-             foreach ( string file in Directory.GetFiles( PLUGIN_DIR, "*.dll" ) )
+             foreach ( string file in Directory.GetFiles( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, PLUGIN_DIR ), "*.dll" ) )
              {
                  // LoadFrom runs once per scan for every DLL, and GetTypes throws if any type in
                  // the assembly cannot be loaded.
@@ -49,27 +49,29 @@ namespace Fields
                      if ( type.GetInterface( "IField" ) != null)
                      {
                          _fieldTypes.Add( type );
+                         constraints.Add( type, new List<MethodInfo>() );
+                         predicates.Add( type, new List<MethodInfo>() );
+                         operations.Add( type, new List<MethodInfo>() );
 
                          // GetMethods returns public methods only, including inherited ones, so
                          // non-public methods are never examined.
                          MethodInfo[] theMethods = type.GetMethods();
                          foreach (MethodInfo mi in theMethods)
                          {
-                             // Passing false skips attributes declared on overridden base methods.
-                             Object[] attribs = mi.GetCustomAttributes(false);
+                             Object[] attribs = mi.GetCustomAttributes(true);
                              foreach (Object attrib in attribs)
                              {
                                  if (attrib is Constraint)
                                  {
-                                     
+                                     constraints[type].Add( mi );
                                  }
                                  if( attrib is Predicate)
                                  {
-                                     
+                                     predicates[type].Add( mi );
                                  }
                                  else if( attrib is Operation)
                                  {
-                                     
+                                     operations[type].Add( mi );
                                  }
                              }
 
@@ -82,12 +84,14 @@ namespace Fields
 
          public static MethodInfo getOperation(Type fieldType, string operationName, List<Type> paramTypes)
          {
-             return null;
+             return operations[fieldType].Find( mi => mi.Name == operationName
+                 && mi.GetParameters().Select( p => p.ParameterType ).SequenceEqual( paramTypes ) );
          }
 
          public static MethodInfo getPredicate(Type fieldType, string predicateName, List<Type> paramTypes)
          {
-             return null;
+             return predicates[fieldType].Find( mi => mi.Name == predicateName
+                 && mi.GetParameters().Select( p => p.ParameterType ).SequenceEqual( paramTypes ) );
          }
 
         /// <summary>
@@ -99,23 +103,50 @@ namespace Fields
             return predicates[t];
         }
 
+         /// <summary>
+         /// The field type named by the type attribute of an element declaration, such as
+         /// &lt;xs:element name="age" type="IntBox"/&gt;.
+         /// </summary>
          public static Type getTypes(XmlNode node)
          {
-             return null;
+             XmlAttribute type = node.Attributes["type"];
+             return type == null ? null : FieldTypes.Find( t => t.Name == type.Value );
          }
 
          public static IField getInstance(Type t)
          {
-             return null;
+             return (IField)Activator.CreateInstance( t );
          }
 
+         /// <summary>
+         /// A field of the type that the element declares, holding an empty element of its name.
+         /// </summary>
          public static IField GetInstance(XmlSchema schema, XmlSchemaElement elm)
          {
+             foreach ( Type t in FieldTypes )
+             {
+                 IField field = getInstance( t );
+                 if ( field.TypeSchema.Name == elm.SchemaTypeName.Name )
+                 {
+                     field.Value = new XmlDocument().CreateElement( elm.Name );
+                     return field;
+                 }
+             }
              return null;
          }
 
          public static IField GetInstance(XmlSchema nodeSchema, XmlNode datum)
          {
+             foreach ( XmlSchemaObject item in nodeSchema.Items )
+             {
+                 XmlSchemaElement elm = item as XmlSchemaElement;
+                 if ( elm != null && elm.Name == datum.Name )
+                 {
+                     IField field = GetInstance( nodeSchema, elm );
+                     if ( field != null ) field.Value = datum;
+                     return field;
+                 }
+             }
              return null;
          }
 

@@ -12,25 +12,46 @@ namespace Fields
     /// </summary>
     public class IntBox : TextBox, IField 
     {
+        private XmlNode node;
+
         bool IField.isValid()
         {
-            throw new NotImplementedException();
+            int number;
+            return node != null && int.TryParse(Text, out number);
         }
 
         XmlSchemaComplexType IField.TypeSchema
         {
-            get { throw new NotImplementedException(); }
+            get
+            {
+                XmlSchemaSimpleContentExtension content = new XmlSchemaSimpleContentExtension();
+                content.BaseTypeName = new XmlQualifiedName("int", XmlSchema.Namespace);
+                XmlSchemaComplexType type = new XmlSchemaComplexType();
+                type.Name = "IntBox";
+                type.ContentModel = new XmlSchemaSimpleContent();
+                type.ContentModel.Content = content;
+                return type;
+            }
         }
 
         XmlNode IField.Value
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get
+            {
+                if (!((IField)this).isValid()) return null;
+                node.InnerText = Text;
+                return node;
+            }
+            set
+            {
+                node = value;
+                Text = value.InnerText;
+            }
         }
 
         public string StyleProperties
         {
-            get { throw new NotImplementedException(); }
+            get { return "text-align"; }
         }
     }
 }

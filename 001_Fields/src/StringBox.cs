@@ -11,31 +11,45 @@ namespace Fields
     /// </summary>
     class StringBox : TextBox, IField
     {
+        private XmlNode node;
+
         public bool isValid()
         {
-            throw new NotImplementedException();
+            return node != null && Text.Length > 0;
         }
 
         public XmlSchemaComplexType TypeSchema
         {
-            get { throw new NotImplementedException(); }
+            get
+            {
+                XmlSchemaSimpleContentExtension content = new XmlSchemaSimpleContentExtension();
+                content.BaseTypeName = new XmlQualifiedName("string", XmlSchema.Namespace);
+                XmlSchemaComplexType type = new XmlSchemaComplexType();
+                type.Name = "StringBox";
+                type.ContentModel = new XmlSchemaSimpleContent();
+                type.ContentModel.Content = content;
+                return type;
+            }
         }
 
         public XmlNode Value
         {
             get
             {
-                throw new NotImplementedException();
+                if (!isValid()) return null;
+                node.InnerText = Text;
+                return node;
             }
             set
             {
-                throw new NotImplementedException();
+                node = value;
+                Text = value.InnerText;
             }
         }
 
         public string StyleProperties
         {
-            get { throw new NotImplementedException(); }
+            get { return "width"; }
         }
     }
 }
