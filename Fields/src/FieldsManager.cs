@@ -55,11 +55,9 @@ namespace Fields
 
                          // GetMethods returns public methods only, including inherited ones, so
                          // non-public methods are never examined.
-                         MethodInfo[] theMethods = type.GetMethods();
-                         foreach (MethodInfo mi in theMethods)
+                         foreach (MethodInfo mi in type.GetMethods())
                          {
-                             Object[] attribs = mi.GetCustomAttributes(true);
-                             foreach (Object attrib in attribs)
+                             foreach (Object attrib in mi.GetCustomAttributes(true))
                              {
                                  if (attrib is Constraint)
                                  {

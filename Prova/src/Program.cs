@@ -6,9 +6,8 @@ namespace Prova
     {
         static void Main(string[] args)
         {
-            tuProlog.Prova pr = new tuProlog.Prova();
             // Runs synchronously; the process exits as soon as this call returns.
-            pr.prova();
+            new tuProlog.Prova().prova();
         }
     }
 }
